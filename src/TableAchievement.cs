@@ -90,38 +90,7 @@ public class TableAchievement : MonoBehaviour {
 			// A missing id reads as type 1 with need 0, so it always counts as reached.
 			int type = getType(i+1);
 			int need = getNeed(i+1);
-			// Types outside 1..9 leave value 0, which meets any need of 0 or less.
-			float value = 0f;
-			switch(type)
-			{
-			case 1:
-				value = AppGame.app.data.achievement.bestDis;
-				break;
-			case 2:
-				value = AppGame.app.data.achievement.bestGold;
-				break;
-			case 4:
-				value = AppGame.app.data.playerData.fashionCount;
-				break;	
-			case 7:
-				value = AppGame.app.data.playerData.adsCount;
-				break;
-			case 6:
-				value = AppGame.app.data.playerData.deadCount;
-				break;
-			case 3:
-				value = AppGame.app.data.achievement.overturnBeer;
-				break;
-			case 5:
-				value = AppGame.app.data.playerData.shareCount;
-				break;
-			case 9:
-				value = AppGame.app.data.playerData.eatYuanBao;
-				break;
-			case 8:
-				value = AppGame.app.data.playerData.overturnGudong;
-				break;
-			}
+			float value = getValue(type);
 			// Example: need 500 with bestDis 500 counts, because the test is >=.
 			if(value >= need)
 			{
@@ -129,5 +98,45 @@ public class TableAchievement : MonoBehaviour {
 			}
 		}	
 		return takeCount;
+	}
+
+	/// <summary>
+	/// Progress toward an achievement of this type.
+	/// </summary>
+	public float getValue(int type)
+	{
+		// Types outside 1..9 leave value 0, which meets any need of 0 or less.
+		float value = 0f;
+		switch(type)
+		{
+		case 1:
+			value = AppGame.app.data.achievement.bestDis;
+			break;
+		case 2:
+			value = AppGame.app.data.achievement.bestGold;
+			break;
+		case 4:
+			value = AppGame.app.data.playerData.fashionCount;
+			break;	
+		case 7:
+			value = AppGame.app.data.playerData.adsCount;
+			break;
+		case 6:
+			value = AppGame.app.data.playerData.deadCount;
+			break;
+		case 3:
+			value = AppGame.app.data.achievement.overturnBeer;
+			break;
+		case 5:
+			value = AppGame.app.data.playerData.shareCount;
+			break;
+		case 9:
+			value = AppGame.app.data.playerData.eatYuanBao;
+			break;
+		case 8:
+			value = AppGame.app.data.playerData.overturnGudong;
+			break;
+		}
+		return value;
 	}
 }
