@@ -39,6 +39,11 @@ static class Game
 	public static void RunToEnd()
 	{
 		Click("start");
+		WaitForEnd();
+	}
+
+	public static void WaitForEnd()
+	{
 		for (int i = 0; i < 5000 && Ui(UIConst.End) == null; i++)
 			Engine.Step();
 		Engine.Run(3f);
@@ -46,6 +51,12 @@ static class Game
 
 	public static GameObject Ui(string name) => AppGame.app.ui.uiGo(name);
 	public static T Tagged<T>(string tag) => GameObject.FindGameObjectWithTag(tag).GetComponent<T>();
-	public static void Click(string name) => Assert.True(Engine.Click(name), "no active button " + name);
+	/// <summary>Clicks as the host does: the click, then one frame.</summary>
+	public static void Click(string name)
+	{
+		Assert.True(Engine.Click(name), "no active button " + name);
+		Engine.Step();
+	}
+
 	public static GameData Saved => JsonUtility.FromJson<GameData>(DataBaseTool.ReadTXT("DataBase.txt"));
 }

@@ -30,7 +30,6 @@ public class RunTests
 		Game.StartRun();
 		Transform ghost = GameObject.FindGameObjectWithTag("Player").transform;
 		Game.Click("stop");
-		Engine.Step();
 		float x = ghost.position.x;
 		Engine.Run(1f);
 		Assert.Equal(x, ghost.position.x);
