@@ -127,9 +127,9 @@ public class DramaManage : MonoBehaviour {
 			// includes them.
 			AppGame.app.data.playerData.deadCount ++;
 			account ();
-			AppGame.app.data.achievement.refreshAchivement (AppGame.app.data.player);
-
+			// End compares this run with the best before the records take it in.
 			AppGame.app.ui.show (UIConst.End);
+			AppGame.app.data.achievement.refreshAchivement (AppGame.app.data.player);
 
 			string jsonData = JsonUtility.ToJson(AppGame.app.data);
 			DataBaseTool.WriteTXT(jsonData, "DataBase.txt");

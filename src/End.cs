@@ -55,8 +55,8 @@ public class End : MonoBehaviour
         {
             isRender = false;
 
-            // Handlers are added on every render and never removed, so repeated renders stack
-            // them; the showType check filters calls meant for other screens.
+            // Handlers are added on render and removed in OnDestroy, so hidden End screens do
+            // not count a reward; the showType check filters calls meant for other screens.
             AppGame.app.admobAds.showType = AdmobInit.ShowType.End;
             AppGame.app.admobAds.rewardedVideoAd.OnAdRewarded += onAdmobRewardCompleted;
             AppGame.app.admobAds.rewardedVideoAd.OnAdLoaded += HandleOnAdLoadSucceeded;
@@ -148,6 +148,13 @@ public class End : MonoBehaviour
 
  
     }
+    private void OnDestroy()
+    {
+        AppGame.app.admobAds.rewardedVideoAd.OnAdRewarded -= onAdmobRewardCompleted;
+        AppGame.app.admobAds.rewardedVideoAd.OnAdLoaded -= HandleOnAdLoadSucceeded;
+        AppGame.app.admobAds.rewardedVideoAd.OnAdFailedToLoad -= HandleAdLoadFailed;
+    }
+
     /// <summary>
     /// Starts with 0 gold shown and the remaining count set to the run's gold; the shake and coin
     /// effect run only when there is gold.
