@@ -98,7 +98,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
-		public T[] GetComponentsInChildren<T>() => transform.Tree().SelectMany(t => t.gameObject.components).Where(c => !c.destroyed).OfType<T>().ToArray();
 
 		/// <summary>Calls the named method, of any visibility, on every script of this object.</summary>
 		public void SendMessage(string methodName, object value = null)
@@ -180,7 +179,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -209,7 +207,6 @@ namespace UnityEngine
 		public Transform root => parentT == null ? this : parentT.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
 
 		/// <summary>World position is the parent's world position plus localPosition.</summary>
 		public Vector3 position

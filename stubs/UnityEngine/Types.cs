@@ -113,7 +113,6 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public bool isTrigger = true;
 
 		internal bool Overlaps(Collider o)
 		{

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction a) => listeners.Add(a);
-		public void RemoveListener(UnityAction a) => listeners.Remove(a);
 		public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
 
 		/// <summary>The copy of an instantiated tree: listeners on objects of the tree point at their copies.</summary>
@@ -30,8 +29,8 @@ namespace UnityEngine.UI
 	public class Text : Behaviour
 	{
 		public string text = "";
-		public int fontSize = 30;
-		public float preferredWidth => text.Length * fontSize * 0.5f;
+		/// <summary>About 15 pixels a character.</summary>
+		public float preferredWidth => text.Length * 15f;
 	}
 
 	public class Button : Behaviour
