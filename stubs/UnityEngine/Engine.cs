@@ -39,7 +39,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = 0.02f * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (GameObject go in Scene) go.Wake();
+			WakeAll();
 			List<MonoBehaviour> scripts = Scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in scripts)
 				if (Live(b) && !b.started) { b.started = true; Call(b, "Start"); }
@@ -76,6 +76,12 @@ namespace UnityEngine
 			Button b = Scene.Where(o => o.name == name).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b && b.interactable);
 			b?.onClick.Invoke();
 			return b != null;
+		}
+
+		/// <summary>Awake for what is new or newly active; each root wakes its own tree.</summary>
+		internal static void WakeAll()
+		{
+			foreach (GameObject go in Scene.Where(o => o.transform.parent == null)) go.Wake();
 		}
 
 		internal static void Unload()

@@ -24,7 +24,7 @@ namespace UnityEngine.SceneManagement
 		{
 			Engine.Unload();
 			scenes[name]();
-			foreach (GameObject go in Engine.Scene) go.Wake();
+			Engine.WakeAll();
 		}
 
 		/// <summary>The load happens at the end of the frame; progress is 1 once it is done.</summary>
