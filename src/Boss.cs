@@ -249,6 +249,7 @@ public class Boss : MonoBehaviour {
 	public void PickUp()
 	{
 		if (waitPickUp) {
+			CancelInvoke ("PickUping");
 			pickuping = false;
 			model.transform.localEulerAngles = new Vector3 (0, 100f, 0f);
 			pickupEndTime = Time.time + speedData.getGuDongTime (speedLevel);
@@ -262,7 +263,7 @@ public class Boss : MonoBehaviour {
 
 	void PickUping()
 	{
-		// The delayed call can land after Win or a second PickUp, so it is skipped then.
+		// The delayed call can land after Win, so it is skipped then; a second PickUp cancels it.
 		if (pickuping || win) {
 			return;
 		}

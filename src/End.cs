@@ -55,9 +55,11 @@ public class End : MonoBehaviour
         {
             isRender = false;
 
-            // Handlers are added on render and removed in OnDestroy, so hidden End screens do
-            // not count a reward; the showType check filters calls meant for other screens.
+            // OnDestroy drops this screen's handlers before they are added, and again when it is
+            // hidden, so no render stacks them; the showType check filters calls meant for other
+            // screens.
             AppGame.app.admobAds.showType = AdmobInit.ShowType.End;
+            OnDestroy();
             AppGame.app.admobAds.rewardedVideoAd.OnAdRewarded += onAdmobRewardCompleted;
             AppGame.app.admobAds.rewardedVideoAd.OnAdLoaded += HandleOnAdLoadSucceeded;
             AppGame.app.admobAds.rewardedVideoAd.OnAdFailedToLoad += HandleAdLoadFailed;

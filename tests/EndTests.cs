@@ -20,7 +20,7 @@ public class EndTests
 	}
 
 	[Fact]
-	public void OneVideoAfterThreeRunsCountsOnce()
+	public void OneVideoAfterThreeRunsAndASecondRenderCountsOnce()
 	{
 		Game.ToHome();
 		Game.RunToEnd();
@@ -29,6 +29,8 @@ public class EndTests
 			Game.Click("retry");
 			Game.WaitForEnd();
 		}
+		AppGame.app.ui.show(UIConst.End);
+		Engine.Step();
 		int total = AppGame.app.data.playerData.totalGold;
 		Game.Click("Ads");
 		Engine.Run(0.1f);
