@@ -353,17 +353,17 @@ public class Boss : MonoBehaviour {
 		}
 		// Charms go under the boss's parent so they do not follow the boss. They spawn in front at
 		// heights 1.6, 5.6 and 8.6.
-		GameObject fu = Instantiate (effectFu, this.transform) as GameObject;
+		GameObject fu = Instantiate (effectFu, this.transform);
 		fu.transform.localPosition = new Vector3 (4.6f, 4.6f, 0);
 		Destroy (fu, 1f);
 
-		fu = Instantiate (daoFu, this.transform.parent) as GameObject;
+		fu = Instantiate (daoFu, this.transform.parent);
 		fu.transform.position = this.transform.position + new Vector3 (4.6f, 1.6f, 0);
 
-		fu = Instantiate (daoFu, this.transform.parent) as GameObject;
+		fu = Instantiate (daoFu, this.transform.parent);
 		fu.transform.position = this.transform.position + new Vector3 (5.6f, 5.6f, 0);
 
-		fu = Instantiate (daoFu, this.transform.parent) as GameObject;
+		fu = Instantiate (daoFu, this.transform.parent);
 		fu.transform.position = this.transform.position + new Vector3 (4.6f, 8.6f, 0);
 	}
 
@@ -382,7 +382,7 @@ public class Boss : MonoBehaviour {
 			// The first beam is always at the ghost's current height; the rest are random within
 			// its range.
 			float posY = i == 0 ? ghost.transform.position.y : Random.Range (ghost.minH, ghost.maxH);
-			GameObject tip = Instantiate (lightTip, this.transform.parent) as GameObject;
+			GameObject tip = Instantiate (lightTip, this.transform.parent);
 			tip.transform.position = new Vector3 (0f, posY, -12f);
 			lightTips [i] = tip;
 		}
@@ -408,7 +408,7 @@ public class Boss : MonoBehaviour {
 		bool hit = false;
 		for(int i = 0; i < lightTips.Length; i++) {
 			var tip = lightTips [i];
-			GameObject fx = Instantiate (lightHit, this.transform.parent) as GameObject;
+			GameObject fx = Instantiate (lightHit, this.transform.parent);
 			Vector3 pos = Camera.main.ScreenToWorldPoint (Vector3.zero);
 			fx.transform.position = new Vector3 (pos.x, tip.transform.position.y, ghost.transform.position.z);
 			// A beam kills if the ghost is within 1 unit of its height. Each warning is replaced

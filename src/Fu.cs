@@ -34,14 +34,14 @@ public class Fu : MonoBehaviour {
 	{
 		// Player gone or time up: leave a 1 s burst effect and remove the charm.
 		if (player == null) {
-			GameObject fu = Instantiate (effect, this.transform.parent) as GameObject;
+			GameObject fu = Instantiate (effect, this.transform.parent);
 			fu.transform.position = this.transform.position;
 			Destroy (fu, 1f);
 			Destroy (this.gameObject);
 			return;
 		}
 		if (Time.time > endTime) {
-			GameObject fu = Instantiate (effect, this.transform.parent) as GameObject;
+			GameObject fu = Instantiate (effect, this.transform.parent);
 			fu.transform.position = this.transform.position;
 			Destroy (fu, 1f);
 			Destroy (this.gameObject);

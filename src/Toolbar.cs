@@ -61,8 +61,8 @@ public class Toolbar : MonoBehaviour
                     speedMax.SetActive(true);
                 else
                     speedMax.SetActive(false);
-                disPanel.transform.parent.gameObject.gameObject.SetActive(false);
-                disPanel.transform.parent.gameObject.gameObject.SetActive(true);
+                disPanel.transform.parent.gameObject.SetActive(false);
+                disPanel.transform.parent.gameObject.SetActive(true);
 
                 // The chaser panel shows only when the player is more than 9 ahead and not in
                 // light mode; the distance is shown as a positive value.
