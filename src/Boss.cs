@@ -398,8 +398,7 @@ public class Boss : MonoBehaviour {
 		// Ghost gone: warnings are removed and lightTips is cleared so later beams stay possible.
 		if (ghost == null) {
 			for(int i = 0; i < lightTips.Length; i++) {
-				var tip = lightTips [i];
-				Destroy (tip);
+				Destroy (lightTips [i]);
 			}
 			lightTips = null;
 			return;
@@ -434,8 +433,7 @@ public class Boss : MonoBehaviour {
 	void EndLightAttack()
 	{
 		for(int i = 0; i < lightTips.Length; i++) {
-			var tip = lightTips [i];
-			Destroy (tip);
+			Destroy (lightTips [i]);
 		}
 		lightTips = null;
 	}

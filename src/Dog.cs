@@ -107,8 +107,7 @@ public class Dog : MonoBehaviour {
 				if (ghost.transform.position.x > aimX - innerDis) {
 					waitAttack = false;
 					jumpAttack = true;
-					string d = Random.Range (0f, 1f) > 0.5f ? "jump" : "jump2";
-					anim.SetTrigger (d);
+					anim.SetTrigger (Random.Range (0f, 1f) > 0.5f ? "jump" : "jump2");
 					shadow.SetActive (false);
 					if (AppGame.app) {
 						AppGame.app.sound.playSoundEffct ("Dog2");
