@@ -109,31 +109,31 @@ public class TableAchievement : MonoBehaviour {
 		float value = 0f;
 		switch(type)
 		{
-		case 1:
+		case AchievementConst.TypeBestDis:
 			value = AppGame.app.data.achievement.bestDis;
 			break;
-		case 2:
+		case AchievementConst.TypeBestGold:
 			value = AppGame.app.data.achievement.bestGold;
 			break;
-		case 4:
+		case AchievementConst.TypefashionCount:
 			value = AppGame.app.data.playerData.fashionCount;
 			break;	
-		case 7:
+		case AchievementConst.TypeadsCount:
 			value = AppGame.app.data.playerData.adsCount;
 			break;
-		case 6:
+		case AchievementConst.TypedeadCount:
 			value = AppGame.app.data.playerData.deadCount;
 			break;
-		case 3:
+		case AchievementConst.TypeoverturnBeer:
 			value = AppGame.app.data.achievement.overturnBeer;
 			break;
-		case 5:
+		case AchievementConst.TypeshareCount:
 			value = AppGame.app.data.playerData.shareCount;
 			break;
-		case 9:
+		case AchievementConst.TypeeatYuanBao:
 			value = AppGame.app.data.playerData.eatYuanBao;
 			break;
-		case 8:
+		case AchievementConst.TypeoverturnGudong:
 			value = AppGame.app.data.playerData.overturnGudong;
 			break;
 		}
