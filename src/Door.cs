@@ -18,17 +18,17 @@ public class Door : MonoBehaviour {
 	void Start () {
 		// No player disables the door. The Boss tag is then expected to exist, while the dog is
 		// optional.
-		GameObject player = GameObject.FindGameObjectWithTag ("Player");
-		if (player == null) {
+		GameObject go = GameObject.FindGameObjectWithTag ("Player");
+		if (go == null) {
 			this.enabled = false;
 			return;
 		}
-		this.player = player.transform;
+		this.player = go.transform;
 
-		player = GameObject.FindGameObjectWithTag ("Boss");
-		this.boss = player.transform;
-		player = GameObject.FindGameObjectWithTag ("Dog");
-		this.dog = player == null ? null : player.GetComponent<Dog> ();
+		go = GameObject.FindGameObjectWithTag ("Boss");
+		this.boss = go.transform;
+		go = GameObject.FindGameObjectWithTag ("Dog");
+		this.dog = go == null ? null : go.GetComponent<Dog> ();
 	}
 	
 	// Update is called once per frame

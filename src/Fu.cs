@@ -13,19 +13,19 @@ public class Fu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject player = GameObject.FindGameObjectWithTag ("Player");
-		if (player == null) {
+		GameObject go = GameObject.FindGameObjectWithTag ("Player");
+		if (go == null) {
 			Destroy (this.gameObject);
 			return;
 		}
 
-		this.player = player.GetComponent<Ghost> ();
+		this.player = go.GetComponent<Ghost> ();
 		// Only 0.5 faster than the player's speed at spawn, so a running player is caught slowly.
 		speed = this.player.speedMagn + 0.5f;
 
-		player = GameObject.FindGameObjectWithTag ("Boss");
+		go = GameObject.FindGameObjectWithTag ("Boss");
 		// The Boss tag is expected to exist once a player was found.
-		boss = player.GetComponent<Boss> ();
+		boss = go.GetComponent<Boss> ();
 
 		endTime = Time.time + boss.speedData.getFuTime (boss.speedLevel);
 	}
