@@ -10,19 +10,19 @@ public class AchievementData
 	/// <summary>
 	/// Each record only ever rises to the larger value, so a worse run never lowers a stored best.
 	/// </summary>
-	public void refreshAchivement(Player playerData)
+	public void refreshAchivement(Player player)
 	{
-		if (bestDis < playerData.dis)
+		if (bestDis < player.dis)
 		{
-			bestDis = playerData.dis;
+			bestDis = player.dis;
 		}
-		if (bestGold < playerData.gold)
+		if (bestGold < player.gold)
 		{
-			bestGold = playerData.gold;
+			bestGold = player.gold;
 		}
-        if (overturnBeer < playerData.overturnBeer)
+        if (overturnBeer < player.overturnBeer)
         {
-            overturnBeer = playerData.overturnBeer;
+            overturnBeer = player.overturnBeer;
         }
 	}
 }

@@ -27,20 +27,20 @@ public class Home : MonoBehaviour {
         textPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(txtBest.preferredWidth*0.88f, 10);
 
         // Refreshes the text panel for five physics steps to get past the delayed display.
-        isRender = 5;
+        renderSteps = 5;
         setPanel.SetActive(false);
         checkBtn.SetActive(true);
         renderSetPanel();
     }
-    int isRender;
+    int renderSteps;
     private void FixedUpdate()
     {
-        if (isRender > 0)
+        if (renderSteps > 0)
         {
             //--手机bug，显示有延迟，必须两帧间隔重新刷新
             textPanel.transform.parent.gameObject.SetActive(false);
             textPanel.transform.parent.gameObject.SetActive(true);
-            isRender--;
+            renderSteps--;
         }
     }
     public void clickAchievement()
